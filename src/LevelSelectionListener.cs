@@ -34,8 +34,8 @@ public class LevelSelectionListener : MonoBehaviour {
 		switch(name)
 		{
 		case "1":
-			// Level n opens once UnlockedLevels + 2 > n, so with nothing saved (0) levels 1 and 2
-			// are open; after 3 unlocks levels up to 4 are.
+			// Level n opens once UnlockedLevels + 2 > n, so with nothing saved (0) only level 1
+			// is open; after 3 unlocks levels up to 4 are.
 			if(PlayerPrefs.GetInt("UnlockedLevels", 0) + 2 > 1)
 			{
 				PlayerPrefs.SetInt("CurrentLevel", 1);
