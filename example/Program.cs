@@ -14,7 +14,42 @@ public static class Program {
 		StartGame StartGame
 		""";
 
-	const string Level = "";
+	const string Level = """
+		Player#Player Rigidbody MyCarControl RaceManangerClient spark=Spark healthBar=HealthBar activeSmoke=Smoke activeFire=Fire wheelsTransform=Wheels wheelColliderTransform=WheelColliders lapLabel=LapLabel
+		  Wheels
+		    WheelFL
+		    WheelFR
+		    WheelRL
+		    WheelRR
+		  WheelColliders
+		  Smoke!
+		  Fire!
+		Opponent1#Opponent Rigidbody RaceManangerClient position=20,0,10
+		Opponent2#Opponent Rigidbody RaceManangerClient position=-20,0,30
+		RaceMananger RaceMananger opponents=Opponent1,Opponent2
+		ParkingLot BoxCollider position=10,0,50
+		Sea#Sea BoxCollider
+		FinishLine0 BoxCollider
+		FinishLine1 BoxCollider
+		FinishLine2 BoxCollider
+		FinishLine3 BoxCollider
+		Map Map mainMap=MainMap MapCordinates=MinX,MinZ,MaxX,MaxZ
+		  MainMap RawImage position=500,300,0 sizeDelta=400,400
+		  MinX position=-100,0,0
+		  MinZ position=0,0,-100
+		  MaxX position=100,0,0
+		  MaxZ position=0,0,100
+		HealthBar UISlider sliderValue=1
+		LapLabel UILabel
+		TimerLabel UILabel
+		Timer Timer timerLabel=TimerLabel
+		Arrow RotateArrow
+		Camera#MainCamera AudioSource SoundManager collisionAudioSource=CollisionSound winningSoundAudioSource=WinningSound failSoundAudioSource=FailSound DestructionSoundAudioSource=DestructionSound collision=collision winningSound=winning failSound=fail DestructionSound=destruction
+		  CollisionSound AudioSource
+		  WinningSound AudioSource
+		  FailSound AudioSource
+		  DestructionSound AudioSource
+		""";
 
 	public static void Main() {
 		Start();

@@ -14,6 +14,6 @@ public class Constants {
 	public static bool isGamePause;
 	public static bool isComingForNextLevel;
 	public static int currentLapIndex;
-	public static int[] LapPerLevel = {0, 2, 2, 2, 3, 3, 3, 3, 4, 4, 4, 4, 5, 5, 5, 5};
-	public static float[] timePerLevel = {0, 60, 60, 70, 70, 80, 80, 90, 90, 100, 100, 110, 110, 120, 120, 130};
+	public static int[] LapPerLevel = {0, 2, 3, 3, 3, 3, 4, 4, 4, 4, 4, 5, 5, 5, 5, 5};
+	public static float[] timePerLevel = {0, 60, 65, 70, 75, 80, 85, 90, 95, 100, 105, 110, 115, 120, 125, 130};
 }

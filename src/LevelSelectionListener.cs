@@ -187,6 +187,9 @@ public class LevelSelectionListener : MonoBehaviour {
 		Destroy(GameObject.FindGameObjectWithTag("LevelSelection").gameObject);
 		// clean up resources
 		Resources.UnloadUnusedAssets();
+		Constants.isGameOver = false;
+		Constants.isParkingComplete = false;
+		Constants.currentLapIndex = PlayerPrefs.GetInt("CurrentLevel", 0);
 		
 		// CurrentLevel indexes Constants.LevelsName straight, so level 1 reads entry 1; with no
 		// saved value StartButton reads entry 0.

@@ -170,6 +170,7 @@ public class MyCarControl : MonoBehaviour {
 
 	void ParkingComplete()
 	{
+		Constants.isParkingComplete = true;
 		rigidbody.isKinematic = true;
 		Instantiate (Resources.Load ("Menu/LevelClearMenu"));
 		GameObject.FindGameObjectWithTag ("MainCamera").gameObject.SendMessage ("PlayWinningAudio");

@@ -89,6 +89,9 @@ public class SubMenuListener : MonoBehaviour
 
         Resources.UnloadUnusedAssets();
         //clear all the value, and decide the level to load.
+        Constants.isGameOver = false;
+        Constants.isParkingComplete = false;
+        Constants.currentLapIndex = PlayerPrefs.GetInt("CurrentLevel", 0);
         Constants.levelToLoad = Constants.LevelsName[PlayerPrefs.GetInt("CurrentLevel", 0)];
         Instantiate(Resources.Load("Menu/Loading"));
         ShowAds();// show the ads when we restart the game

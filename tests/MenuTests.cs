@@ -103,5 +103,7 @@ public class MenuTests : GameTest {
 		Run("wait 0.05");
 		Assert.False(Find("Loading(Clone)"));
 		Assert.False(Find("StartGame"));
+		Run("wait 0.1", "send Player OnTriggerExit Sea", "click RestartButton", "wait 0.02");
+		Assert.False(Find("Map"));
 	}
 }
