@@ -44,6 +44,7 @@ public static class Program {
 		TimerLabel UILabel
 		Timer Timer timerLabel=TimerLabel
 		Arrow RotateArrow
+		PauseButton SubMenuListener
 		Camera#MainCamera AudioSource SoundManager collisionAudioSource=CollisionSound winningSoundAudioSource=WinningSound failSoundAudioSource=FailSound DestructionSoundAudioSource=DestructionSound collision=collision winningSound=winning failSound=fail DestructionSound=destruction
 		  CollisionSound AudioSource
 		  WinningSound AudioSource

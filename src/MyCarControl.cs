@@ -173,6 +173,10 @@ public class MyCarControl : MonoBehaviour {
 		Constants.isParkingComplete = true;
 		rigidbody.isKinematic = true;
 		Instantiate (Resources.Load ("Menu/LevelClearMenu"));
+		// The rate-us popup comes with it until the player answers it.
+		if (PlayerPrefs.GetInt ("RateUsStatus", 0) != 10) {
+			Instantiate (Resources.Load ("Menu/RateUsMenu"));
+		}
 		GameObject.FindGameObjectWithTag ("MainCamera").gameObject.SendMessage ("PlayWinningAudio");
 	}
 

@@ -31,6 +31,11 @@ public class SubMenuListener : MonoBehaviour
         switch (gameObject.name)
         {
             
+            case "PauseButton":
+                Constants.isGamePause = true;
+                Time.timeScale = 0f;
+                Instantiate(Resources.Load("Menu/PauseMenu"));
+                break;
             case "ResumeButton":
                 Constants.isGamePause = false;
                 Time.timeScale = 1f;
