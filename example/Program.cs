@@ -15,7 +15,7 @@ public static class Program {
 		""";
 
 	const string Level = """
-		Player#Player Rigidbody MyCarControl RaceManangerClient spark=Spark healthBar=HealthBar activeSmoke=Smoke activeFire=Fire wheelsTransform=Wheels wheelColliderTransform=WheelColliders lapLabel=LapLabel
+		Player#Player Rigidbody MyCarControl RaceManangerClient SteeringControl spark=Spark healthBar=HealthBar activeSmoke=Smoke activeFire=Fire wheelsTransform=Wheels wheelColliderTransform=WheelColliders lapLabel=LapLabel
 		  Wheels
 		    WheelFL
 		    WheelFR
