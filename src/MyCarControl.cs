@@ -55,7 +55,7 @@ public class MyCarControl : MonoBehaviour {
 									// aligned, and slower than 3 to park.
 									if (Vector3.Distance (transform.position, collider.transform.position) < 0.8f) {
 										
-										if ((angleDifference < -255 && angleDifference > -268.5f)
+										if ((angleDifference < -268.5f && angleDifference > -280f)
 										    || (angleDifference < 91.50f && angleDifference > 80f)) 
 										{
 											if (rigidbody.velocity.magnitude < 3.0f) 

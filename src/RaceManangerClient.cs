@@ -46,7 +46,7 @@ public class RaceManangerClient : MonoBehaviour {
 					}
 				}
 			}
-		if(finishLineNameList[counter]==other.gameObject.name)
+		if(counter<finishLineNameList.Length && finishLineNameList[counter]==other.gameObject.name)
 			{
 				counter++;
 			

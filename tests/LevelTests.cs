@@ -15,7 +15,9 @@ public class LevelTests : GameTest {
 		Run("place Player 10 0 50.5 0 0 0", "send Player OnTriggerStay ParkingLot");
 		Run("place Player 10 0 50.5 0 90 0", "speed Player 0 0 5", "send Player OnTriggerStay ParkingLot");
 		Assert.False(Has("LevelCompleteMenu"));
-		Run("place ParkingLot 10 0 50 0 355 0", "speed Player 0 0 1", "send Player OnTriggerStay ParkingLot", "send Player OnTriggerStay ParkingLot");
+		Run("place ParkingLot 10 0 50 0 350 0", "speed Player 0 0 1", "send Player OnTriggerStay ParkingLot");
+		Assert.False(Has("LevelCompleteMenu"));
+		Run("place Player 10 0 50.5 0 5 0", "place ParkingLot 10 0 50 0 275 0", "send Player OnTriggerStay ParkingLot", "send Player OnTriggerStay ParkingLot");
 		Assert.Single(GameObject.FindGameObjectsWithTag("LevelCompleteMenu"));
 		Assert.Single(output.ToString().Split('\n'), line => line.Trim() == "WinningSound plays winning");
 		Run("wait 61");
@@ -85,7 +87,7 @@ public class LevelTests : GameTest {
 		Run("send Player OnTriggerEnter FinishLine0", "send Player OnTriggerEnter FinishLine2", "send Player OnTriggerEnter FinishLine1",
 			"send Player OnTriggerEnter FinishLine2", "send Player OnTriggerEnter FinishLine3", "send Player OnTriggerEnter FinishLine0");
 		Assert.Equal("LAP : 2/2", Label("LapLabel"));
-		foreach (var line in new[] { 1, 2, 3, 0 }) Run("send Player OnTriggerEnter FinishLine" + line);
+		foreach (var line in new[] { 1, 2, 3, 2, 0 }) Run("send Player OnTriggerEnter FinishLine" + line);
 		Assert.False(Has("LevelCompleteMenu"));
 		Run("wait 1.05");
 		Assert.True(Has("LevelCompleteMenu"));
