@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Timer : MonoBehaviour
 {
-    private float GameStartTime;
+    private float remainingTime;
     public GameObject timerLabel;
 
 
@@ -20,7 +20,7 @@ public class Timer : MonoBehaviour
         {
             CountDown();
             // Below 1 the label is forced to 0, since {0:0} would round e.g. 0.7 up to 1.
-            if (GameStartTime < 1)
+            if (remainingTime < 1)
             {
                 GameObject.FindGameObjectWithTag("Player").gameObject.SendMessage("GameOver");
                 string timerString = string.Format("{0:0}", 0);
@@ -34,8 +34,8 @@ public class Timer : MonoBehaviour
     void CountDown()
     {
         // Remaining seconds, e.g. a limit of 60 after 45s gives 15.
-        GameStartTime = Mathf.Abs(Time.timeSinceLevelLoad - Constants.timePerLevel[Constants.currentLapIndex]);
-        string timerString = string.Format("{0:0}", GameStartTime);
+        remainingTime = Mathf.Abs(Time.timeSinceLevelLoad - Constants.timePerLevel[Constants.currentLapIndex]);
+        string timerString = string.Format("{0:0}", remainingTime);
         timerLabel.GetComponent<UILabel>().text = timerString;
     }
 
