@@ -27,7 +27,7 @@ public class RaceManangerClient : MonoBehaviour {
 
 			// Checked before the counter step, so after a lap is counted the same FinishLine0
 			// crossing sets counter to 1.
-			if(counter==4 && other.gameObject.name==finishLineNameList[0])
+			if(counter==finishLineNameList.Length && other.gameObject.name==finishLineNameList[0])
 			{
 				Lap++;
 				counter=0;
